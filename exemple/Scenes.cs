@@ -18,6 +18,7 @@ public static partial class Scenes
 		Video("transition_02", "foret");
 		Video("epilogue", "main_menu");
 		Video("karaoke", "main_menu");
+		Moteur.Enregistrer("couloir", Couloir);
 	}
 
 	static GameObject Objet(string nom, GameObject parent = null, float x = 0, float y = 0, string tag = "Untagged")
@@ -87,6 +88,75 @@ public static partial class Scenes
 			Regler(lecture, "sceneSuivante", suivante);
 			Regler(lecture, "sonFrancais", 0.8f);
 		});
+	}
+
+	// The pause menu, the same in the three levels; couloir_gameplay and the others hide it at start.
+	static UI_pause Pause()
+	{
+		var racine = Objet("pause");
+		var pause = racine.AddComponent<UI_pause>();
+		pause.partieGenerale = Partie("partie_generale", racine, ("reprendre", null), ("recommencer", "choixRecommencer"),
+			("menu", "choixMenu"), ("quitter", "choixQuitter"));
+		pause.partieMenu = Partie("partie_menu", racine, ("confirmer_menu", "choixConfirmerMenu"), ("annuler_menu", "choixAnnulerMenu"));
+		pause.partieQuitter = Partie("partie_quitter", racine, ("confirmer_quitter", "choixConfirmerQuitter"),
+			("annuler_quitter", "choixAnnulerQuitter"));
+		pause.contenuTouches = Image("touches", racine, Color.white);
+		pause.zqsd = new Sprite("zqsd");
+		pause.fleches = new Sprite("fleches");
+		return pause;
+	}
+
+	static GameObject Partie(string nom, GameObject pause, params (string nom, string coche)[] boutons)
+	{
+		var partie = Objet(nom, pause);
+		foreach (var (bouton, coche) in boutons)
+		{
+			var image = Image(bouton, partie, Color.white);
+			var option = image.gameObject.AddComponent<menu_controller_option>();
+			option.image = image;
+			Cocher(option, "choixReprendre", coche);
+		}
+		return partie;
+	}
+
+	static GameObject Wiro(float gravite, bool declencheur, float x = 0, float y = 0)
+	{
+		var wiro = Objet("wiro", null, x, y, "Player");
+		wiro.AddComponent<Rigidbody2D>().gravityScale = gravite;
+		wiro.AddComponent<SpriteRenderer>();
+		wiro.AddComponent<Animator>();
+		wiro.AddComponent<AudioSource>().playOnAwake = false;
+		wiro.AddComponent<BoxCollider2D>().isTrigger = declencheur;
+		return wiro;
+	}
+
+	// The level's camera, which plays its music; the level gives it the fade.
+	static T Camera<T>(string musique) where T : MonoBehaviour, new()
+	{
+		var camera = Objet("camera");
+		var son = camera.AddComponent<AudioSource>();
+		son.clip = new AudioClip(musique, 60);
+		son.loop = true;
+		return camera.AddComponent<T>();
+	}
+
+	static GameObject[] Coeurs(GameObject hud, int nombre) =>
+		Enumerable.Range(1, nombre).Select(i => Image("coeur" + i, hud, Color.white).gameObject).ToArray();
+
+	// A sprite that the player passes through, with its sound if it has one.
+	static GameObject Declencheur(string nom, string tag, float x, float y, string son = null) =>
+		Declencheur<BoxCollider2D>(nom, tag, x, y, son);
+
+	static GameObject Declencheur<T>(string nom, string tag, float x, float y, string son = null) where T : Collider2D, new()
+	{
+		var objet = Objet(nom, null, x, y, tag);
+		objet.AddComponent<SpriteRenderer>();
+		objet.AddComponent<T>().isTrigger = true;
+		if (son == null) return objet;
+		var source = objet.AddComponent<AudioSource>();
+		source.clip = new AudioClip(son, 0.5f);
+		source.playOnAwake = false;
+		return objet;
 	}
 
 	static void Chargement()

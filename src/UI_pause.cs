@@ -84,7 +84,9 @@ public class UI_pause : MonoBehaviour {
 	public void afficherMenu()
 	{
 		// Pause sets timeScale to 0, and that value carries over into the next scene, so it is
-		// reset first.
+		// reset first. The level also leaves pause, or its LateUpdate would set 0 again before the
+		// load.
+		reprendreJeu();
 		Time.timeScale = 1;
 		SceneManager.LoadScene("main_menu");
 	}
