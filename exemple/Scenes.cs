@@ -19,6 +19,7 @@ public static partial class Scenes
 		Video("epilogue", "main_menu");
 		Video("karaoke", "main_menu");
 		Moteur.Enregistrer("couloir", Couloir);
+		Moteur.Enregistrer("biblio", Biblio);
 	}
 
 	static GameObject Objet(string nom, GameObject parent = null, float x = 0, float y = 0, string tag = "Untagged")

@@ -140,8 +140,8 @@ namespace UnityEngine
 			                    (s.flipX ? " retourné" : ""),
 			Text t => "texte \"" + t.text + "\"",
 			Animator a when a.parametres.Count > 0 => "animation " + string.Join(" ", a.parametres.Select(p => p.Key + "=" + p.Value)),
-			AudioSource s when s.isPlaying || s.volume < 1 => (s.isPlaying ? "son " + string.Join(", ", s.sons.Select(x => x.clip.name)) : "muet") +
-			                                                  (s.volume < 1 ? " volume " + Nombre(s.volume) : ""),
+			AudioSource s when s.isPlaying || s.volume < 1 => ((s.isPlaying ? "son " + string.Join(", ", s.sons.Select(x => x.clip.name)) + " " : "") +
+			                                                   (s.volume < 1 ? "volume " + Nombre(s.volume) : "")).Trim(),
 			VideoPlayer v when v.isPlaying => "vidéo " + v.clip.name,
 			_ => null
 		};

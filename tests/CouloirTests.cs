@@ -174,6 +174,6 @@ public class CouloirTests : Jeu
 		Moteur.Attendre(2.2f);
 
 		Assert.Contains("game_data non trouvé", Sortie);
-		Assert.Equal("transition_01", Moteur.sceneActive);
+		Assert.Contains("scène : transition_01", Sortie);
 	}
 }
