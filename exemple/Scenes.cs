@@ -20,6 +20,7 @@ public static partial class Scenes
 		Video("karaoke", "main_menu");
 		Moteur.Enregistrer("couloir", Couloir);
 		Moteur.Enregistrer("biblio", Biblio);
+		Moteur.Enregistrer("foret", Foret);
 	}
 
 	static GameObject Objet(string nom, GameObject parent = null, float x = 0, float y = 0, string tag = "Untagged")

@@ -110,20 +110,4 @@ public class BiblioTests : Jeu
 		Assert.Equal(fantome1, Position("fantome1"));
 		Assert.Equal(fantome2, Position("fantome2"));
 	}
-
-	[Fact]
-	public void LaPauseReprendEtRecommenceIciAussi()
-	{
-		Moteur.Demarrer("biblio");
-		Toucher("livre1");
-		Moteur.Appuyer("Pause");
-		Assert.Equal(0, Time.timeScale);
-		Cliquer("reprendre");
-		Assert.Equal(1, Time.timeScale);
-
-		Moteur.Appuyer("Pause");
-		Cliquer("recommencer");
-		Moteur.Attendre(2.2f);
-		Assert.NotNull(Ligne("livre1"));
-	}
 }

@@ -29,17 +29,25 @@ public class PauseTests : Jeu
 		Assert.Equal(chrono, Objet("chrono").GetComponent<UnityEngine.UI.Image>().fillAmount, 0.01f);
 	}
 
-	[Fact]
-	public void RecommencerRelanceLeNiveau()
+	[Theory]
+	[InlineData("couloir", "cle1")]
+	[InlineData("biblio", "livre1")]
+	[InlineData("foret", "vie1")]
+	public void ChaqueNiveauReprendEtRecommenceDepuisLaPause(string niveau, string objet)
 	{
-		Moteur.Demarrer("couloir");
-		Toucher("cle1");
+		Moteur.Demarrer(niveau);
+		Toucher(objet);
+		Assert.Null(Ligne(objet));
+		Moteur.Appuyer("Pause");
+		Assert.Equal(0, Time.timeScale);
+		Cliquer("reprendre");
+		Assert.Equal(1, Time.timeScale);
+
 		Moteur.Appuyer("Pause");
 		Cliquer("recommencer");
 		Moteur.Attendre(2.2f);
-
 		Assert.Equal(1, Time.timeScale);
-		Assert.NotNull(Ligne("cle1"));
+		Assert.NotNull(Ligne(objet));
 	}
 
 	[Fact]
