@@ -98,8 +98,8 @@ namespace UnityEngine
 		public static void Toucher(GameObject a, GameObject b)
 		{
 			var contact = new Contact { a = a, b = b, ca = Collisionneur(a), cb = Collisionneur(b) };
-			if (contacts.Any(c => Relie(c, a, b))) return;
-			if (contact.ca == null || contact.cb == null || !a.activeInHierarchy || !b.activeInHierarchy)
+			if (contacts.Any(c => Relie(c, a, b))) Ecrire(a.name + " touche déjà " + b.name);
+			else if (contact.ca == null || contact.cb == null || !a.activeInHierarchy || !b.activeInHierarchy)
 				Ecrire("pas de contact entre " + a.name + " et " + b.name);
 			else
 			{
