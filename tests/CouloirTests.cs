@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -89,7 +88,7 @@ public class CouloirTests : Jeu
 		Moteur.Attendre(1);
 		Assert.Contains("volume", Ligne("camera"));
 		Moteur.Attendre(1.2f);
-		Assert.Equal(2, Regex.Matches(Sortie, "scène : couloir").Count);
+		Assert.Equal(2, Chargements("couloir"));
 	}
 
 	[Fact]
@@ -123,7 +122,7 @@ public class CouloirTests : Jeu
 		Moteur.Attendre(1);
 		Assert.InRange(X("camera") - x, 5.9f, 6.1f);
 		Moteur.Attendre(5);
-		Assert.Single(Regex.Matches(Sortie, "scène : couloir"));
+		Assert.Equal(1, Chargements("couloir"));
 	}
 
 	[Fact]
@@ -135,7 +134,7 @@ public class CouloirTests : Jeu
 		Moteur.Attendre(0.5f);
 		Assert.Contains("son : son_recommencer (wiro)", Sortie);
 		Moteur.Attendre(2.2f);
-		Assert.Equal(2, Regex.Matches(Sortie, "scène : couloir").Count);
+		Assert.Equal(2, Chargements("couloir"));
 	}
 
 	[Fact]

@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -50,7 +49,7 @@ public class ForetTests : Jeu
 		Assert.Contains("son : son_recommencer (wiro)", Sortie);
 		Assert.DoesNotContain("musique_foret", Ligne("camera"));
 		Moteur.Attendre(2.2f);
-		Assert.Equal(2, Regex.Matches(Sortie, "scène : foret").Count);
+		Assert.Equal(2, Chargements("foret"));
 	}
 
 	[Fact]

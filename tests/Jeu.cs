@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,9 @@ public abstract class Jeu : IDisposable
 	}
 
 	protected string Sortie => sortie.ToString();
+
+	// How many times the scene was loaded: more than once means that it started again.
+	protected int Chargements(string scene) => Regex.Matches(Sortie, "scène : " + scene).Count;
 	protected static GameObject Objet(string nom) => Moteur.Objets.First(o => o.name == nom);
 	protected static void Cliquer(string nom) => Moteur.Cliquer(Objet(nom));
 	protected static void Toucher(string nom) => Moteur.Toucher(Objet("wiro"), Objet(nom));
