@@ -42,12 +42,6 @@ public static partial class Scenes
 		Declencheur("fantome2", "Untagged", 0, 0).AddComponent<biblio_fantome_2>();
 	}
 
-	static GameObject Cache(GameObject objet)
-	{
-		objet.SetActive(false);
-		return objet;
-	}
-
 	// A child who flees along a route of three points, with its emotes for each side of the library.
 	static void Enfant(string nom, float x, float y)
 	{

@@ -92,16 +92,23 @@ public static partial class Scenes
 		});
 	}
 
+	static GameObject Cache(GameObject objet)
+	{
+		objet.SetActive(false);
+		return objet;
+	}
+
 	// The pause menu, the same in the three levels; couloir_gameplay and the others hide it at start.
+	// As in the scene file, the two confirmation parts are built hidden.
 	static UI_pause Pause()
 	{
 		var racine = Objet("pause");
 		var pause = racine.AddComponent<UI_pause>();
 		pause.partieGenerale = Partie("partie_generale", racine, ("reprendre", null), ("recommencer", "choixRecommencer"),
 			("menu", "choixMenu"), ("quitter", "choixQuitter"));
-		pause.partieMenu = Partie("partie_menu", racine, ("confirmer_menu", "choixConfirmerMenu"), ("annuler_menu", "choixAnnulerMenu"));
-		pause.partieQuitter = Partie("partie_quitter", racine, ("confirmer_quitter", "choixConfirmerQuitter"),
-			("annuler_quitter", "choixAnnulerQuitter"));
+		pause.partieMenu = Cache(Partie("partie_menu", racine, ("confirmer_menu", "choixConfirmerMenu"), ("annuler_menu", "choixAnnulerMenu")));
+		pause.partieQuitter = Cache(Partie("partie_quitter", racine, ("confirmer_quitter", "choixConfirmerQuitter"),
+			("annuler_quitter", "choixAnnulerQuitter")));
 		pause.contenuTouches = Image("touches", racine, Color.white);
 		pause.zqsd = new Sprite("zqsd");
 		pause.fleches = new Sprite("fleches");

@@ -100,7 +100,19 @@ namespace UnityEngine
 		internal readonly List<Transform> enfants = new List<Transform>();
 		internal float angle;
 
-		public Vector3 position { get; set; }
+		Vector3 lieu;
+
+		// A child follows its parent: moving a transform moves its children by the same offset.
+		public Vector3 position
+		{
+			get => lieu;
+			set
+			{
+				var ecart = value - lieu;
+				lieu = value;
+				foreach (var enfant in enfants) enfant.position += ecart;
+			}
+		}
 		public Transform parent { get; private set; }
 
 		public void SetParent(Transform nouveau)

@@ -60,8 +60,11 @@ public class BiblioTests : Jeu
 		Assert.Contains("couleur(0.4 0.4 0.4 1)", Ligne("enfant1_peur"));
 		Toucher("enfant1");
 		Assert.Contains("pas de contact entre wiro et enfant1", Sortie);
+		Moteur.Attendre(0.3f);
+		Assert.Equal(Position("enfant1").x, Position("enfant1_peur").x, 0.01f);
+		Assert.Equal(Position("enfant1").y + 1, Position("enfant1_peur").y, 0.01f);
 
-		Moteur.Attendre(1.1f);
+		Moteur.Attendre(0.8f);
 		Assert.Equal(Position("enfant1_fuite2").x, Position("enfant1").x, 0.1f);
 		Assert.Null(Ligne("enfant1_peur"));
 

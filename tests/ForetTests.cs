@@ -117,6 +117,7 @@ public class ForetTests : Jeu
 		Assert.Null(Ligne("icone_warp"));
 		Moteur.Attendre(1);
 		Assert.NotNull(Ligne("icone_warp"));
+		Assert.Equal(new Vector3(120, 2, 0), Position("icone_warp"));
 	}
 
 	[Fact]

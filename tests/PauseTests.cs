@@ -9,12 +9,14 @@ public class PauseTests : Jeu
 		Moteur.Demarrer("couloir");
 		Moteur.Attendre(1);
 		Moteur.Appuyer("Pause");
+		Assert.NotNull(Ligne("partie_generale"));
+		Assert.Null(Ligne("partie_menu"));
+		Assert.Null(Ligne("partie_quitter"));
 		Moteur.Attendre(0.1f);
 
 		Assert.Equal(0, Time.timeScale);
 		Assert.Null(Ligne("interface"));
 		Assert.NotNull(Ligne("reprendre"));
-		Assert.Null(Ligne("confirmer_menu"));
 		var touches = Ligne("touches");
 		Moteur.Attendre(4);
 		Assert.NotEqual(touches, Ligne("touches"));
