@@ -3,8 +3,6 @@ using Xunit;
 
 public class BiblioTests : Jeu
 {
-	static Vector3 Position(string nom) => Objet(nom).transform.position;
-
 	static void Livres(int premier, int dernier)
 	{
 		for (var i = premier; i <= dernier; i++) Toucher("livre" + i);

@@ -4,7 +4,6 @@ using Xunit;
 
 public class ForetTests : Jeu
 {
-	static Vector3 Position(string nom) => Objet(nom).transform.position;
 	static float VitesseY => Objet("wiro").GetComponent<Rigidbody2D>().velocity.y;
 
 	[Fact]

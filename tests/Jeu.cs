@@ -24,6 +24,7 @@ public abstract class Jeu : IDisposable
 	// How many times the scene was loaded: more than once means that it started again.
 	protected int Chargements(string scene) => Regex.Matches(Sortie, "scène : " + scene).Count;
 	protected static GameObject Objet(string nom) => Moteur.Objets.First(o => o.name == nom);
+	protected static Vector3 Position(string nom) => Objet(nom).transform.position;
 	protected static void Cliquer(string nom) => Moteur.Cliquer(Objet(nom));
 	protected static void Toucher(string nom) => Moteur.Toucher(Objet("wiro"), Objet(nom));
 	protected static void Separer(string nom) => Moteur.Separer(Objet("wiro"), Objet(nom));
