@@ -87,6 +87,8 @@ public static partial class Scenes
 			lecture.videoOccitan = new VideoClip(scene + "_occitan", 4);
 			lecture.videoOccitanFr = new VideoClip(scene + "_occitan_fr", 4);
 			lecture.videoFr = new VideoClip(scene + "_fr", 4);
+			// The clip set on the player plays when no game_data chooses one.
+			lecture.videoPlayer.clip = lecture.videoFr;
 			Regler(lecture, "sceneSuivante", suivante);
 			Regler(lecture, "sonFrancais", 0.8f);
 		});

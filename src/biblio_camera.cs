@@ -20,20 +20,20 @@ public class biblio_camera : MonoBehaviour {
 	private void Update() {
 		var c = imageFondu.color;
 		// The alpha fades out only while no fade-in is requested. Each frame changes it by
-		// vitesseFondu * fixedDeltaTime.
+		// vitesseFondu * deltaTime.
 		if (c.a > 0.0f && !afficherFondu) {
-			c.a -= vitesseFondu * Time.fixedDeltaTime;
+			c.a -= vitesseFondu * Time.deltaTime;
 			imageFondu.color = c;
 		}
 
 		if (afficherFondu) {
-			c.a += vitesseFondu * Time.fixedDeltaTime;
+			c.a += vitesseFondu * Time.deltaTime;
 			imageFondu.color = c;
 		}
 
 		// Once started, the volume keeps falling every frame with no lower stop.
 		if (baisserSon)
-			GetComponent<AudioSource>().volume -= (Time.fixedDeltaTime / 2);
+			GetComponent<AudioSource>().volume -= (Time.deltaTime / 2);
 
 		if (suivreJoueur) {
 			if (joueurPos != null) {

@@ -78,7 +78,7 @@ public class biblio_enfants : MonoBehaviour {
 						trajetFuite[etapeTrajet % trajetFuite.Length].position.x, Time.fixedDeltaTime),
 					Mathf.Lerp(transform.position.y,
 						trajetFuite[etapeTrajet % trajetFuite.Length].position.y, Time.fixedDeltaTime),
-					transform.position.z * 2);
+					transform.position.z);
 
 				direction -= transform.position;
 

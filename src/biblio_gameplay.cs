@@ -117,7 +117,7 @@ public class biblio_gameplay : MonoBehaviour {
 	}
 
 	public void mettreEnPause(bool value) {
-		enPause = false;
+		enPause = value;
 	}
 
 	public bool getEnPause() {

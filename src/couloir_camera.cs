@@ -20,16 +20,16 @@ public class couloir_camera : MonoBehaviour {
 	private void Update() {
 		// Sound drops with no lower stop once started. baisserVolume starts this without a fade.
 		if (baisserSon)
-			GetComponent<AudioSource>().volume -= Time.fixedDeltaTime / 2;
+			GetComponent<AudioSource>().volume -= Time.deltaTime / 2;
 
 		var c = imageFondu.color;
 		if (c.a > 0.0f && !afficherFondu) {
-			c.a -= vitesseFondu * Time.fixedDeltaTime;
+			c.a -= vitesseFondu * Time.deltaTime;
 			imageFondu.color = c;
 		}
 
 		if (afficherFondu) {
-			c.a += vitesseFondu * Time.fixedDeltaTime;
+			c.a += vitesseFondu * Time.deltaTime;
 			imageFondu.color = c;
 		}
 	}

@@ -36,11 +36,11 @@ public class couloir_ennemi : MonoBehaviour {
 
 		if (!joueur.getEnPause() && enMouvement) {
 			var pos = transform.position;
-			pos.x -= vitesse * Time.fixedDeltaTime;
+			pos.x -= vitesse * Time.deltaTime;
 			transform.position = pos;
 
 			if (doitTourner)
-				transform.Rotate(Vector3.forward, vitesseRotation * Time.fixedDeltaTime);
+				transform.Rotate(Vector3.forward, vitesseRotation * Time.deltaTime);
 		}
 
 		//Envisager le cas où ils commencent déjà en mouvement

@@ -130,7 +130,7 @@ public class couloir_gameplay : MonoBehaviour
 			    //tant que le temps d'invulnérabilité n'a pas terminé, Wiro n'est pas affecté par les collisions. Affichage semi-transparent visuel
 			    if (resteInvulnerable > 0f)
 			    {
-				    resteInvulnerable -= Time.fixedDeltaTime;
+				    resteInvulnerable -= Time.deltaTime;
 				    // Alpha swings between 0.5 and 1.0 with a 0.5 s half-period.
 				    Color allo = new Color(1f, 1f, 1f, 0.5f + Mathf.PingPong(Time.time, 0.5f));
 				    gameObject.GetComponent<Renderer>().material.color = allo;

@@ -31,20 +31,20 @@ public class foret_camera : MonoBehaviour
 		// start.
 		if(tmp.a > 0 && !afficherFondu)
 		{
-			tmp.a -= vitesseFondu * Time.fixedDeltaTime;
+			tmp.a -= vitesseFondu * Time.deltaTime;
 			imageFondu.color = tmp;
 		}
 
         // Fondu en cas de game over et réduction du son
 		if (afficherFondu)
 		{
-			tmp.a += vitesseFondu * Time.fixedDeltaTime;
+			tmp.a += vitesseFondu * Time.deltaTime;
 			imageFondu.color = tmp;
 		}
 		if (baisserSon)
 		{
 			// Once requested, the volume only goes down. Nothing here raises it again.
-			GetComponent<AudioSource>().volume -= Time.fixedDeltaTime / 2f;
+			GetComponent<AudioSource>().volume -= Time.deltaTime / 2f;
 		}
 
         // comportement caméra horizontale uniquement

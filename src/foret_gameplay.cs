@@ -50,6 +50,7 @@ public class foret_gameplay : MonoBehaviour
 	public AudioClip son_recommencer;
 	public AudioClip son_warp;
 	private bool enTrainDeRecommencer;
+	private bool sceneSuivanteLancee;
 
 	/*--- Variables de gameplay - Vérifier Inspecteur Unity section foret_gameplay.cs ---*/
 
@@ -110,33 +111,33 @@ public class foret_gameplay : MonoBehaviour
 			{
 				Color tmp = imageWarp.color;
 				// Alpha is clamped to 0..1 here because the warp image fades both in and out.
-				tmp.a += vitesseEcranWarp * Time.fixedDeltaTime;
+				tmp.a += vitesseEcranWarp * Time.deltaTime;
 				if (tmp.a > 1f)
 				{
 					tmp.a = 1f;
 				}
 				imageWarp.color = tmp;
 
-				FindObjectOfType<foret_camera>().GetComponent<AudioSource>().volume -= Time.fixedDeltaTime;
+				FindObjectOfType<foret_camera>().GetComponent<AudioSource>().volume -= Time.deltaTime;
 			}
 			else
 			{
 				Color tmp = imageWarp.color;
-				tmp.a -= vitesseEcranWarp * Time.fixedDeltaTime;
+				tmp.a -= vitesseEcranWarp * Time.deltaTime;
 				if (tmp.a < 0f)
 				{
 					tmp.a = 0f;
 				}
 				imageWarp.color = tmp;
 
-				FindObjectOfType<foret_camera>().GetComponent<AudioSource>().volume += Time.fixedDeltaTime;
+				FindObjectOfType<foret_camera>().GetComponent<AudioSource>().volume += Time.deltaTime;
 			}
 		}
 
         // Tant que le temps d'invulnérabilité n'est pas écoulé, affichage semi-transparent du personnage
 		if (resteInvulnerable > 0f)
 		{
-			resteInvulnerable -= Time.fixedDeltaTime;
+			resteInvulnerable -= Time.deltaTime;
 			// Alpha swings between 0.5 and 1.0.
 			Color allo = new Color(1f, 1f, 1f, 0.5f + Mathf.PingPong(Time.time, 0.5f));
 			gameObject.GetComponent<Renderer>().material.color = allo;
@@ -241,9 +242,10 @@ public class foret_gameplay : MonoBehaviour
 		}
         
         // Si on a collecté toutes les pièces du vaisseau, passage à la scène suivante
-		if (piecesCollectees >= piecesACollecter)
+		if (piecesCollectees >= piecesACollecter && !sceneSuivanteLancee)
 		{
 			// The coroutine starts once the count reaches piecesACollecter.
+			sceneSuivanteLancee = true;
 			StartCoroutine(sceneSuivante());
 		}
 	} 

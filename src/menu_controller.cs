@@ -17,13 +17,13 @@ public class menu_controller : MonoBehaviour
     {
         Color couleurFondu = imageFondu.color;
         if(couleurFondu.a > 0 && afficherFondu == false){
-            couleurFondu.a -= vitesseFondu * Time.fixedDeltaTime;
+            couleurFondu.a -= vitesseFondu * Time.deltaTime;
             imageFondu.color = couleurFondu;
         }
         // Once a launch sets afficherFondu it is never cleared here, so the alpha keeps rising
         // until the scene changes.
         if(afficherFondu == true){
-            couleurFondu.a += vitesseFondu * Time.fixedDeltaTime;
+            couleurFondu.a += vitesseFondu * Time.deltaTime;
             imageFondu.color = couleurFondu;
         }
 

@@ -44,10 +44,10 @@ public class menu_controller_text : MonoBehaviour,IPointerClickHandler, IPointer
         // The play button never takes the selected state, so the chosen language stays
         // highlighted.
         if(jouer == false){
-            selected = true;
-            // This runs before the own colour is set, so this button ends up selected even if it
-            // is listed in autres.
+            // This runs before the own state and colour are set, so this button ends up selected
+            // even if it is listed in autres.
             desactiverTous();
+            selected = true;
             image.color = couleurChoix;
         }
         if(choixFr){

@@ -20,13 +20,14 @@ public class transition : MonoBehaviour
     [Range(0,1)][SerializeField] private float sonFrancais = 1f;
     
     private bool videoLance;
+    private bool videoDemandee;
     
     // Update is called once per frame
     void Update()
     {
         
-        // videoLance turns true only 2 s after Play, so the frames before playback starts are not
-        // mistaken for the video's end.
+        // videoLance turns true only 2 s after playback starts, so the frames before it starts are
+        // not mistaken for the video's end.
         if(!videoPlayer.isPlaying && videoLance == true){//changement de scene
             if(FindObjectOfType<game_data>() != null){
                 FindObjectOfType<game_data>().chargerNiveau(sceneSuivante);
@@ -34,13 +35,13 @@ public class transition : MonoBehaviour
                 print("game_data non trouvé, chargement par défaut");
                 UnityEngine.SceneManagement.SceneManager.LoadScene(sceneSuivante);
             }
-        }else if(!videoPlayer.isPlaying){ //chargement de la vidéo en fonction de la langue et de l'audio
+        }else if(!videoPlayer.isPlaying && !videoDemandee){ //chargement de la vidéo en fonction de la langue et de l'audio
+            videoDemandee = true;
             game_data gameData = FindObjectOfType<game_data>();
-            // Without game_data, the clip set in the inspector plays and the end is detected at
-            // once.
+            // Without game_data, the clip set in the inspector plays.
             if(gameData == null){
                 print("game_data non trouvé, lancement de la vidéo par défaut");
-                videoLance = true;
+                StartCoroutine(attenteLancement());
             }else{
 
                 // If getLang is true the video is Occitan and getSt chooses its clip. Otherwise
@@ -65,6 +66,9 @@ public class transition : MonoBehaviour
     }
 
     private IEnumerator attenteLancement(){
+        while(!videoPlayer.isPlaying){
+            yield return null;
+        }
         yield return new WaitForSeconds(2);
         videoLance = true;
     }

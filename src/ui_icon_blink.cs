@@ -14,7 +14,7 @@ public class ui_icon_blink : MonoBehaviour
         if(activated){
             // One cycle is visible for tempsClignotement, hidden for the same time, then restarts:
             // 2 s + 2 s by default.
-            timer += Time.fixedDeltaTime;
+            timer += Time.deltaTime;
             if(timer >= tempsClignotement){
                 Color couleur = gameObject.GetComponent<Image>().color;
                 couleur.a = 0;

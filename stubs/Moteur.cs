@@ -185,7 +185,8 @@ namespace UnityEngine
 			if (aQuitte) return;
 			image++;
 			Time.tempsReel += 1 / 60.0;
-			Time.temps += Time.timeScale / 60.0;
+			Time.ecart = Time.timeScale / 60.0;
+			Time.temps += Time.ecart;
 			DemarrerEnAttente();
 			while (Time.tempsFixe + pas <= Time.temps + 1e-9)
 			{

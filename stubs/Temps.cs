@@ -8,12 +8,13 @@ namespace UnityEngine
 	public static class Time
 	{
 		// Kept in double so that long runs don't drift; the host's frames move them on.
-		internal static double temps, tempsFixe, tempsReel, debutNiveau;
+		internal static double temps, tempsFixe, tempsReel, debutNiveau, ecart;
 		static float echelle = 1;
 
 		public static float time => (float) temps;
 		public static float fixedTime => (float) tempsFixe;
 		public static float fixedDeltaTime => 0.02f;
+		public static float deltaTime => (float) ecart;
 		public static float realtimeSinceStartup => (float) tempsReel;
 		public static float timeSinceLevelLoad => (float) (temps - debutNiveau);
 

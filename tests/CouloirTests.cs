@@ -41,6 +41,10 @@ public class CouloirTests : Jeu
 		Moteur.Attendre(0.5f);
 		Assert.Contains("sprite couleur", Ligne("ennemi2"));
 		Assert.True(X("ennemi2") < 24);
+		// Its speed, 2 by default, is per second, at any frame rate.
+		var depart = X("ennemi2");
+		Moteur.Attendre(1);
+		Assert.InRange(depart - X("ennemi2"), 1.95f, 2.05f);
 	}
 
 	[Fact]

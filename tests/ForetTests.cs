@@ -71,7 +71,7 @@ public class ForetTests : Jeu
 		Assert.Null(Ligne("coeur5"));
 		Moteur.Attendre(1);
 		Assert.NotNull(Ligne("coeur4"));
-		Moteur.Attendre(0.8f);
+		Moteur.Attendre(1.2f);
 		Assert.Null(Ligne("coeur4"));
 	}
 

@@ -108,12 +108,15 @@ public class MenuTests : Jeu
 	}
 
 	[Fact]
-	public void SansGameDataLaVideoPasseDirectementALaSceneSuivante()
+	public void SansGameDataLaVideoParDefautJoueAvantLaSceneSuivante()
 	{
 		Moteur.Demarrer("epilogue");
 		Moteur.Attendre(0.05f);
 
 		Assert.Contains("game_data non trouvé", Sortie);
+		Assert.Contains("vidéo : epilogue_fr (video)", Sortie);
+		Assert.Equal("epilogue", Moteur.sceneActive);
+		Moteur.Attendre(4.1f);
 		Assert.Equal("main_menu", Moteur.sceneActive);
 	}
 }
