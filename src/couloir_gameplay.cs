@@ -132,8 +132,8 @@ public class couloir_gameplay : MonoBehaviour
 			    {
 				    resteInvulnerable -= Time.deltaTime;
 				    // Alpha swings between 0.5 and 1.0 with a 0.5 s half-period.
-				    Color allo = new Color(1f, 1f, 1f, 0.5f + Mathf.PingPong(Time.time, 0.5f));
-				    gameObject.GetComponent<Renderer>().material.color = allo;
+				    Color couleurInvulnerable = new Color(1f, 1f, 1f, 0.5f + Mathf.PingPong(Time.time, 0.5f));
+				    gameObject.GetComponent<Renderer>().material.color = couleurInvulnerable;
 			    }
 			    else
 			    {

@@ -139,8 +139,8 @@ public class foret_gameplay : MonoBehaviour
 		{
 			resteInvulnerable -= Time.deltaTime;
 			// Alpha swings between 0.5 and 1.0.
-			Color allo = new Color(1f, 1f, 1f, 0.5f + Mathf.PingPong(Time.time, 0.5f));
-			gameObject.GetComponent<Renderer>().material.color = allo;
+			Color couleurInvulnerable = new Color(1f, 1f, 1f, 0.5f + Mathf.PingPong(Time.time, 0.5f));
+			gameObject.GetComponent<Renderer>().material.color = couleurInvulnerable;
 		}
 		else
 		{
