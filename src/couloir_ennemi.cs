@@ -48,7 +48,7 @@ public class couloir_ennemi : MonoBehaviour {
 			// Stays hidden and without collision while more than 15 units ahead of the camera.
 			// Once it comes closer it is shown and moves from then on, because enMouvement is
 			// never reset.
-			if (transform.position.x > cam.transform.position.x + 15) {
+			if (transform.position.x > cam.position.x + 15) {
 				gameObject.GetComponent<SpriteRenderer>().enabled = false;
 				// Expects a BoxCollider2D or a PolygonCollider2D on the object.
 				if (gameObject.GetComponent<BoxCollider2D>() != null)

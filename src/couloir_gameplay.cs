@@ -168,7 +168,6 @@ public class couloir_gameplay : MonoBehaviour
 		if (nombreVies <= 0)
 		{
 			sonGameOver();
-			FindObjectOfType<couloir_gameplay>();
 			StartCoroutine(recommencer());
 		}
 
